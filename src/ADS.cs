@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
-public class ADS : MonoBehaviour
+public class ADS : MonoBehaviour, IUnityAdsInitializationListener
 {
     /// <summary>
     /// Empty ids are passed straight to Advertisement.Initialize.
