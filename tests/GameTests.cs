@@ -123,13 +123,17 @@ public class GameTests
     }
 
     [Fact]
-    public void BulletHitOnAMotherShipsChildTakesTenAndOnBallWins()
+    public void BulletFliesItsWayAndItsHitOnAMotherShipsChildTakesTenAndOnBallWins()
     {
+        Bullet bullet = new GameObject().AddComponent<Bullet>();
+        bullet.SetDirection(new Vector3(0, 0, 1));
+        Steps(1);
+        Near(new Vector3(0, 0, 2), bullet.transform.position);
         MotherShip mother = new GameObject().AddComponent<MotherShip>();
         GameObject hull = new GameObject { tag = "MotherShip" };
         hull.transform.parent = mother.transform;
         new GameObject().AddComponent<GlobalGameManager>();
-        new GameObject().AddComponent<Bullet>().gameObject.SendMessage("OnCollisionEnter", new Collision(hull));
+        bullet.gameObject.SendMessage("OnCollisionEnter", new Collision(hull));
         Assert.Equal((-10f, null), (mother.health, UnityEngine.Object.FindObjectOfType<Bullet>()));
         new GameObject().AddComponent<Bullet>().gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject { tag = "Ball" }));
         Assert.Equal(6, Scene);
