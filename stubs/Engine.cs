@@ -30,9 +30,10 @@ namespace UnityEngine
                     agent.transform.position += way.magnitude <= step ? way : way * (step / way.magnitude);
                 }
             }
-            foreach (GameObject body in Live().Where(g => g.GetComponent<Rigidbody>() != null))
+            GameObject[] live = Live();
+            foreach (GameObject body in live.Where(g => g.GetComponent<Rigidbody>() != null))
             {
-                foreach (GameObject other in Live().Where(g => g != body && Vector3.Distance(g.transform.position, body.transform.position) <= 2))
+                foreach (GameObject other in live.Where(g => g != body && Vector3.Distance(g.transform.position, body.transform.position) <= 2))
                 {
                     other.SendMessage("OnCollisionEnter", new Collision(body));
                 }

@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = new GameObject { tag = original.tag, activeSelf = original.activeSelf };
+            GameObject copy = new GameObject { tag = original.tag };
             foreach (Component c in original.components.Skip(1))
             {
                 Component clone = (Component)c.MemberwiseClone();
@@ -29,7 +29,7 @@ namespace UnityEngine
             }
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            copy.SetActive(copy.activeSelf);
+            copy.SetActive(original.activeSelf);
             return copy;
         }
 
@@ -184,7 +184,7 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
         {
-            rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
+            localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         public Transform GetChild(int index)
