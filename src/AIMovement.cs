@@ -78,7 +78,7 @@ public class AIMovement : MonoBehaviour
 
 	/// <summary>
 	/// Needs at least four gun spots and a bean prefab carrying a Bullet; all four bullets fly
-	/// along the ship's forward axis, not the gun spots' facing.
+	/// along the body's nose, which faces the player, not the gun spots' facing.
 	/// </summary>
 	private void Shoot()
     {
@@ -86,10 +86,10 @@ public class AIMovement : MonoBehaviour
 		GameObject go2 = Instantiate(bean, gunSpots[1].transform.position, gunSpots[1].transform.localRotation);
 		GameObject go3 = Instantiate(bean, gunSpots[2].transform.position, gunSpots[2].transform.localRotation);
 		GameObject go4 = Instantiate(bean, gunSpots[3].transform.position, gunSpots[3].transform.localRotation);
-		go1.GetComponent<Bullet>().SetDirection(transform.forward);
-		go2.GetComponent<Bullet>().SetDirection(transform.forward);
-		go3.GetComponent<Bullet>().SetDirection(transform.forward);
-		go4.GetComponent<Bullet>().SetDirection(transform.forward);
+		go1.GetComponent<Bullet>().SetDirection(-childCube.right);
+		go2.GetComponent<Bullet>().SetDirection(-childCube.right);
+		go3.GetComponent<Bullet>().SetDirection(-childCube.right);
+		go4.GetComponent<Bullet>().SetDirection(-childCube.right);
 	}
 	/// <summary>
 	/// Negative counts deal damage; health is capped at 100 but has no lower bound, since
