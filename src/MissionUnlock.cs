@@ -48,22 +48,22 @@ public class MissionUnlock : MonoBehaviour
 
             if(i == 1)
             {
-               img1.GetComponent<Image>().sprite = s1;
+               img1.sprite = s1;
                 b1.interactable = true;
             }
             else if(i == 2)
             {
-                img2.GetComponent<Image>().sprite = s2;
+                img2.sprite = s2;
                 b2.interactable = true;
             }
             else if( i == 3 )
             {
-                img3.GetComponent<Image>().sprite = s3;
+                img3.sprite = s3;
                 b3.interactable = true;
             }
             else if(i == 4)
             {
-                img4.GetComponent<Image>().sprite = s4;
+                img4.sprite = s4;
                 b4.interactable = true;
             }
         }
