@@ -38,7 +38,7 @@ public class AIMovement : MonoBehaviour
         }
 		// Height difference between the ship body and the target; it drives both the roll and the
 		// vertical drift below.
-		angle = childCube.transform.position.y - target.transform.position.y;
+		angle = childCube.position.y - target.transform.position.y;
 		Vector3 deltaPosition = transform.position - previousPosition;
 		// Speed from distance moved since the previous step, used as booster particle lifetime so
 		// faster ships show longer trails.
@@ -55,7 +55,7 @@ public class AIMovement : MonoBehaviour
 		agent.SetDestination(target.transform.position);
 		// Facing the target is overridden below when the player is within 40 units.
 		childCube.LookAt(target.transform.position);
-		childCube.transform.Rotate(0, 90, 0);
+		childCube.Rotate(0, 90, 0);
 		if (health < 50)
 		{
 			smoke.SetActive(true);
@@ -63,7 +63,7 @@ public class AIMovement : MonoBehaviour
 		if(Vector3.Distance(transform.position, player.transform.position) < 40)
         {
 			childCube.LookAt(player.transform.position);
-			childCube.transform.Rotate(0, 90, 0);
+			childCube.Rotate(0, 90, 0);
 			// Counts physics steps in range; with the default 0.02 s step, 400 steps is one volley
 			// every 8 seconds. The count pauses but keeps its value while out of range.
 			x++;

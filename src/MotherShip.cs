@@ -30,7 +30,7 @@ public class MotherShip : MonoBehaviour
 			return;
 
 		}
-		angle = childCube.transform.position.y - target.transform.position.y;
+		angle = childCube.position.y - target.transform.position.y;
 		Vector3 deltaPosition = transform.position - previousPosition;
 		curSpeed = deltaPosition.magnitude / Time.deltaTime;
 		previousPosition = transform.position;
