@@ -18,7 +18,7 @@ public class AIMovement : MonoBehaviour
 	public GameObject player;
 	private float Gun;
 	public GameObject bean;
-	private float x = 0;
+	private float shotSteps = 0;
 	public GameObject[] gunSpots;
 	void Start()
 	{
@@ -66,11 +66,11 @@ public class AIMovement : MonoBehaviour
 			childCube.Rotate(0, 90, 0);
 			// Counts physics steps in range; with the default 0.02 s step, 400 steps is one volley
 			// every 8 seconds. The count pauses but keeps its value while out of range.
-			x++;
-			if (x == 400)
+			shotSteps++;
+			if (shotSteps == 400)
 			{
 				Shoot();
-				x = 0;
+				shotSteps = 0;
 			}
 		}
 

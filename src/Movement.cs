@@ -14,7 +14,7 @@ public class Movement : MonoBehaviour
     public Vector2 movement;
     float Gun;
     public GameObject bean;
-    float x;
+    float shotSteps;
     public GameObject[] gunSpots;
     public ParticleSystem mainBooster;
     public ParticleSystem sBooster1;
@@ -63,11 +63,11 @@ public class Movement : MonoBehaviour
         // 0.02 s steps. The count is kept on release.
         if (Gun == 1)
         {
-            x++;
-            if (x == 20)
+            shotSteps++;
+            if (shotSteps == 20)
             {
                 Shoot();
-                x = 0;
+                shotSteps = 0;
             }
         }
     }
